@@ -192,7 +192,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
                 sb.AppendFormat("<Description>描述：{0}；价格：{1}￥；制造商：{2}</Description>", myRecord["XboxName"].ToString(), myRecord["UnitCost"].ToString(), myRecord["Manufacturer"].ToString());
                 sb.AppendFormat("<Image source=\"http://localhost:54677/{0}\" alt=\"altTip\" width=\"75\" height=\"75\"/>", myRecord["XboxImage"].ToString(), myRecord["XboxName"].ToString());
                 //页面跳转进入详情页面
-                sb.AppendFormat("<Url>http://localhost:54677/VisualSearch/ShowXBox.aspx?gametoolid={0}</Url>", myRecord["ID"].ToString());  
+                sb.AppendFormat("<Url>http://localhost:54677/VisualSearch/ShowGameTool.aspx?gametoolid={0}</Url>", myRecord["ID"].ToString());  
                 sb.Append("</Item>");
             }
             return sb;
