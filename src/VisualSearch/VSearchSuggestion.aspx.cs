@@ -121,6 +121,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
             sb.Append("</Section>");
             sb.Append("</SearchSuggestion>");
             Response.Write(sb.ToString());
+            Response.End();
 
         }
 
