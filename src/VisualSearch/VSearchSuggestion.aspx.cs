@@ -100,8 +100,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
                         SearchResultDS ds = new SearchResultDS();
                         SearchResultDS.PetsDataTable petdt = ds.GetAllPets();
                         string writeFilter = "PetName LIKE '%" + EscapeFilterValue(myResult[1].Trim()) + "%'";
-                        DataRow[] worktable = petdt.Select(writeFilter);
-                        InitPetStringBulider(sb, worktable);
+                        InitPetStringBulider(sb, petdt.Select(writeFilter));
                     }
                     else if (myResult[0] == "游戏机")
                     {
@@ -109,8 +108,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
                         SearchResultDS ds = new SearchResultDS();
                         SearchResultDS.XboxsDataTable xboxdt = ds.GetAllXboxs();
                         string writeFilter = "XboxName LIKE '%" + EscapeFilterValue(myResult[1].Trim()) + "%'";
-                        DataRow[] worktable = xboxdt.Select(writeFilter);
-                        InitXBoxStringBulider(sb, worktable);
+                        InitXBoxStringBulider(sb, xboxdt.Select(writeFilter));
 
                     }
                 }
