@@ -15,7 +15,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
         {
             if (Request.QueryString["gametoolid"] != null)
             {
-                Response.Write(HttpUtility.HtmlEncode(Request.QueryString["gametoolid"].ToString()));
+                Response.Write(HttpUtility.HtmlEncode(Request.QueryString["gametoolid"]));
             }
         }
     }

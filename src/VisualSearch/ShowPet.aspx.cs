@@ -10,7 +10,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
         {
             if (Request.QueryString["petid"] != null)
             {
-                Response.Write(HttpUtility.HtmlEncode(Request.QueryString["petid"].ToString()));
+                Response.Write(HttpUtility.HtmlEncode(Request.QueryString["petid"]));
             }
         }
     }

@@ -35,7 +35,7 @@ namespace AdvanceVisualSearchDemo.VisualSearch
             {
                 if (Request.QueryString["q"] != null)
                 {//获取之前填写的搜索关键词
-                    ShowSearchResult(Request.QueryString["q"].ToString());
+                    ShowSearchResult(Request.QueryString["q"]);
                 }
            
             }
